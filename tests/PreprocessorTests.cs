@@ -88,8 +88,8 @@ namespace Tests
         [Fact]
         public void OptionsKeepTheNameReplaceTheirOwnPlaceholderAndMergeLines()
         {
-            var file = Write("P.cs", Template("#pragma expandGeneric noRename typeToReplace=T int", "struct", "T value; TPH other;"));
-            File.WriteAllLines(file, new[] { "#pragma expandGeneric float, int" }.Concat(File.ReadAllLines(file)));
+            var file = Write("P.cs", new[] { "#pragma expandGeneric float, int" }
+                .Concat(Template("#pragma expandGeneric noRename typeToReplace=T int", "struct", "T value; TPH other;")).ToArray());
 
             new FileProcessor(file).Process();
 
