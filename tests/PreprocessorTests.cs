@@ -19,6 +19,11 @@ namespace Tests
         public PreprocessorTests()
         {
             Directory.CreateDirectory(folder);
+            ClearErrors();
+        }
+
+        private static void ClearErrors()
+        {
             ((ICollection<string>)FileProcessor.Errors).Clear();
         }
 
@@ -105,25 +110,25 @@ namespace Tests
         [Fact]
         public void FaultyPragmasLeaveFilesAloneAndStopLaterFiles()
         {
-            var illegal = Write("Illegal.cs", Template("#pragma expandGeneric typeToReplace= int", "class", "public TPH Value;"));
-            var illegalText = File.ReadAllText(illegal);
-            new FileProcessor(illegal).Process();
-            Assert.Equal(illegalText, File.ReadAllText(illegal));
+            var illegal = ProcessLeavingUnchanged("Illegal.cs", "#pragma expandGeneric typeToReplace= int");
             Assert.Equal(new[] { illegal + ": One or more pragma lines were illegal" }, FileProcessor.Errors);
 
-            ((ICollection<string>)FileProcessor.Errors).Clear();
-            var noTypes = Write("NoTypes.cs", Template("#pragma expandGeneric noRename", "class", "public TPH Value;"));
-            var noTypesText = File.ReadAllText(noTypes);
-            new FileProcessor(noTypes).Process();
-            Assert.Equal(noTypesText, File.ReadAllText(noTypes));
+            ClearErrors();
+            var noTypes = ProcessLeavingUnchanged("NoTypes.cs", "#pragma expandGeneric noRename");
             Assert.Equal(new[] { noTypes + ": No types to create specified" }, FileProcessor.Errors);
 
             // With an error already recorded, a good template is not touched.
-            var good = Write("Good.cs", Template("#pragma expandGeneric int", "class", "public TPH Value;"));
-            var goodText = File.ReadAllText(good);
-            new FileProcessor(good).Process();
-            Assert.Equal(goodText, File.ReadAllText(good));
+            ProcessLeavingUnchanged("Good.cs", "#pragma expandGeneric int");
             Assert.Single(FileProcessor.Errors);
+        }
+
+        private string ProcessLeavingUnchanged(string name, string pragmaLine)
+        {
+            var path = Write(name, Template(pragmaLine, "class", "public TPH Value;"));
+            var before = File.ReadAllText(path);
+            new FileProcessor(path).Process();
+            Assert.Equal(before, File.ReadAllText(path));
+            return path;
         }
     }
 }
