@@ -88,6 +88,10 @@ namespace Tests
 
             Assert.Equal(0, exitCode);
             Assert.Equal(expanded, File.ReadAllText(template));
+
+            // A project file without the XML declaration is read all the same.
+            var bare = Write("Bare.csproj", "<Project>", "  <ItemGroup>", "    <Compile Include=\"Plain.cs\" />", "  </ItemGroup>", "</Project>");
+            Assert.Equal(new[] { "Plain.cs" }, new ProjectReader(bare).GetFileList());
         }
 
         [Fact]

@@ -105,9 +105,8 @@ namespace ExampleUsage
 
         public static int Pythagoras(int side1, int side2)
         {
-            // The squares use int arithmetic, so each side must lie within ±46340 for its square
-            // to fit in int.
-            double x = Math.Sqrt((side1 * side1) + (side2 * side2));
+            // The squares are summed in long, so they cannot overflow before the root.
+            double x = Math.Sqrt(((long)side1 * side1) + ((long)side2 * side2));
             // The cast truncates toward zero; for example, sqrt(50) ≈ 7.07 becomes 7.
             return (int)x;
         }

@@ -51,8 +51,8 @@ namespace GenericsPreprocessor
             }
             catch (Exception innerException)
             {
-                // Unexpected failures exit silently with code 70, while checked failures show a
-                // box first.
+                // Unexpected failures show their message in a box too, then exit with code 70.
+                DisplayError("Unexpected error", innerException);
                 return 70; //internal software error.
             }
         }

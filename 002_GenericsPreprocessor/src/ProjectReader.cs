@@ -25,9 +25,9 @@ namespace GenericsPreprocessor
             doc.LoadXml(xml);
 
 
-            // Only the second child of the document is searched, so the project root must come
-            // right after the XML declaration; a comment or missing declaration shifts it.
-            var compileGroups = doc.ChildNodes[1].ChildNodes.OfType<XmlNode>().Where(a => a.Name.Equals("ItemGroup"));
+            // Only the root element's children are searched, so the XML declaration and comments
+            // around the root do not matter.
+            var compileGroups = doc.DocumentElement.ChildNodes.OfType<XmlNode>().Where(a => a.Name.Equals("ItemGroup"));
             var compileItems =
                 from XmlNode a in compileGroups
                 from XmlNode b in a.ChildNodes
