@@ -108,13 +108,13 @@ namespace ExampleUsage
             {
                 for (int y = pixels.GetLowerBound(1); y <= pixels.GetUpperBound(1); y++)
                 {
-                    pixelvalue = (TPH)pixels[x, y];
+                    pixelvalue = pixels[x, y];
                     // A strict comparison keeps the first of equal maxima found in x-major order.
                     if (pixelvalue > pixelout)
                         pixelout = pixelvalue;
                 }
             }
-            return pixelout; ;
+            return pixelout;
         }
     }
 
@@ -150,7 +150,7 @@ namespace ExampleUsage
             {
                 for (int y = pixels.GetLowerBound(1); y <= pixels.GetUpperBound(1); y++)
                 {
-                    pixelvalue = (byte)pixels[x, y];
+                    pixelvalue = pixels[x, y];
                     if (pixelvalue > pixelout)
                         pixelout = pixelvalue;
                 }
@@ -191,7 +191,7 @@ namespace ExampleUsage
             {
                 for (int y = pixels.GetLowerBound(1); y <= pixels.GetUpperBound(1); y++)
                 {
-                    pixelvalue = (int)pixels[x, y];
+                    pixelvalue = pixels[x, y];
                     if (pixelvalue > pixelout)
                         pixelout = pixelvalue;
                 }
@@ -233,7 +233,7 @@ namespace ExampleUsage
             {
                 for (int y = pixels.GetLowerBound(1); y <= pixels.GetUpperBound(1); y++)
                 {
-                    pixelvalue = (float)pixels[x, y];
+                    pixelvalue = pixels[x, y];
                     if (pixelvalue > pixelout)
                         pixelout = pixelvalue;
                 }
