@@ -28,14 +28,14 @@ namespace GenericsPreprocessor
         /// brackets, or null if it never closes. Brackets inside strings or comments are counted
         /// too.
         /// </summary>
-        internal static string GetBetweenBrackets(string p, char open, char close, int startAt=0)
+        internal static string GetBetweenBrackets(string text, char open, char close, int startAt=0)
         {
             bool foundOne = false;
             int bracketLevel = 0;
             int firstBracketIndex = -1;
-            for (int i = startAt; i < p.Length; i++)
+            for (int i = startAt; i < text.Length; i++)
             {
-                if (p[i] == open)
+                if (text[i] == open)
                 {
                     bracketLevel++;
                     if (!foundOne)
@@ -44,26 +44,26 @@ namespace GenericsPreprocessor
                         firstBracketIndex = i;
                     }
                 }
-                if (p[i] == close)
+                if (text[i] == close)
                 {
                     bracketLevel--;
                 }
 
                 if (bracketLevel == 0 && foundOne)
                 {
-                    return p.Substring(firstBracketIndex + 1, i - (firstBracketIndex + 1));
+                    return text.Substring(firstBracketIndex + 1, i - (firstBracketIndex + 1));
                 }
             }
-            return null; ;
+            return null;
         }
 
-        public static string ConcatLines(this IEnumerable<string> s)
+        public static string ConcatLines(this IEnumerable<string> lines)
         {
-            if (s.Any())
+            if (lines.Any())
             {
                 // Adds CRLF after each line then drops the final one, so ["a","b"] gives "a\r\nb".
-                var noLastLine = s.SelectMany(a => a + "\r\n").ToArray();
-                return new String(noLastLine.Take(noLastLine.Length-"\r\n".Length).ToArray());
+                var withLineBreaks = lines.SelectMany(a => a + "\r\n").ToArray();
+                return new String(withLineBreaks.Take(withLineBreaks.Length-"\r\n".Length).ToArray());
             }
             else
             {
