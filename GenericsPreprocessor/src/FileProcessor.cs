@@ -48,9 +48,7 @@ namespace GenericsPreprocessor
             }
             catch (Exception ex)
             {
-                var error = ex.ToString();
-                LogError(error);
-
+                LogError(ex.ToString());
             }
         }
 
@@ -69,7 +67,6 @@ namespace GenericsPreprocessor
             {
                  return;
             }
-            var madeChanges = false;
             var sourceLines = File.ReadAllLines(filename).ToList();
             // Directives count only above the first line matching "namespace"; if none matches the
             // index is -1 and Take yields nothing.
@@ -182,19 +179,14 @@ namespace GenericsPreprocessor
             finalFileLines.Add("}");
 
 
-            madeChanges = true;
-
-            if (madeChanges)
-            {
-                // The file is overwritten in place, so everything outside the namespace's first
-                // block is lost.
-                File.WriteAllLines(this.filename, finalFileLines);
-            }
+            // The file is overwritten in place, so everything outside the namespace's first
+            // block is lost.
+            File.WriteAllLines(this.filename, finalFileLines);
         }
 
         private static void MoveBracketOntoNextLine(List<string> sourceLines, int index)
         {
-            var line = (sourceLines[index]);
+            var line = sourceLines[index];
             int openingBracketIndex = line.IndexOf('{');
             if (openingBracketIndex > -1)
             {
