@@ -165,7 +165,7 @@ namespace GenericsPreprocessor
                 }
                 else
                 {
-                    repl = string.Copy(classBetweenBrackets);
+                    repl = classBetweenBrackets;
                 }
                 
                 //replaces every instance of TPH with the new type name
