@@ -49,10 +49,10 @@ namespace GenericsPreprocessor
                 }
                 return 0;
             }
-            catch (Exception innerException)
+            catch (Exception ex)
             {
                 // Unexpected failures show their message in a box too, then exit with code 70.
-                DisplayError("Unexpected error", innerException);
+                DisplayError("Unexpected error", ex);
                 return 70; //internal software error.
             }
         }
