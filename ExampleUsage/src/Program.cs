@@ -34,16 +34,16 @@ namespace ExampleUsage
             Console.WriteLine(dat + " is " + MathStuff.SmallerThanMax(dat) + " smaller than the maximum size it can be");
 
             // Pythagoras on floating point numbers
-            float p = 0, p2 = 0, p3 = 5, p4 = 5;
+            float fx0 = 0, fy0 = 0, fx1 = 5, fy1 = 5;
             // (0,0) to (5,5) gives sqrt(25 + 25) = sqrt(50), about 7.071068.
-            float dpf = MathStuff.Distance(p, p2, p3, p4);
-            Console.WriteLine(string.Format("Float: Distance between {0},{1} and {2},{3}: {4}", p, p2, p3, p4, dpf));
+            float fdist = MathStuff.Distance(fx0, fy0, fx1, fy1);
+            Console.WriteLine(string.Format("Float: Distance between {0},{1} and {2},{3}: {4}", fx0, fy0, fx1, fy1, fdist));
 
             // Pythagoras on integers
-            int iDist0 = 0, iDist1 = 0, iDist2 = 5, iDist3 = 5;
+            int ix0 = 0, iy0 = 0, ix1 = 5, iy1 = 5;
             // The int overload truncates sqrt(50) ≈ 7.07 to 7.
-            int idist = MathStuff.Distance(iDist0, iDist1, iDist2, iDist3);
-            Console.WriteLine(string.Format("Int: Distance between {0},{1} and {2},{3}: {4}", iDist0, iDist1, iDist2, iDist3, idist));
+            int idist = MathStuff.Distance(ix0, iy0, ix1, iy1);
+            Console.WriteLine(string.Format("Int: Distance between {0},{1} and {2},{3}: {4}", ix0, iy0, ix1, iy1, idist));
 
             // Blocks until a key press so the console output stays visible.
             Console.ReadKey();
